@@ -475,7 +475,7 @@ namespace CDPDriverHealth
                 // filter. Columns 1 to 3 hold the upper filter, service and file checks.
                 if (dataGridView.RowCount == 1)
                 {
-                    dataGridView.Rows.Add();
+                    dataGridView.Rows.Add(2);
                     dataGridView.Rows[0].Cells[0].Value = "R1VolumeFilter";
                     dataGridView.Rows[1].Cells[0].Value = "R1VSSFilter";
                 }
