@@ -85,8 +85,7 @@ namespace CDPDriverHealth.Tests
             using (var form = Open())
             {
                 Assert.Contains("Could not locate service r1fltr", Host.Log(form));
-                Host.Installer(bin, "64", "-i x64\\R1VSSFilterInstall.inf");
-                Host.Installer(bin, "64", "-i x64\\R1VolumeFilterInstall.inf");
+                Host.InstallDrivers(bin);
                 Host.Find<Button>(form, "Refresh_btn").PerformClick();
                 Assert.DoesNotContain("Could not locate service", Host.Log(form));
                 Assert.Contains("r1fltr Service Located", Host.Log(form));

@@ -12,9 +12,9 @@ using Xunit;
 namespace CDPDriverHealth.Tests
 {
     /// <summary>
-    /// A host laid out as stubs/start.sh lays it, in a fresh folder of the test run: Mono's registry (pointed at
-    /// the folder before the first registry access) and the agent's folder with the stand-in
-    /// installer, and the forms' controls as a user reaches them.
+    /// A host laid out as stubs/start.sh lays it, in a fresh folder of the test run: Mono's
+    /// registry (pointed at the folder before the first registry access) and the agent's folder
+    /// with the stand-in installer; and the forms' controls as a user reaches them.
     /// </summary>
     static class Host
     {
@@ -52,19 +52,21 @@ namespace CDPDriverHealth.Tests
             return bin;
         }
 
-        /// <summary>Runs the stand-in installer in bin as the program does: -i or -u, then the .inf.</summary>
-        public static void Installer(string bin, string bits, string arguments)
+        /// <summary>
+        /// Installs both drivers with the stand-in installer in bin as Reinstall on x64 does, the
+        /// VSS filter first.
+        /// </summary>
+        public static void InstallDrivers(string bin)
         {
             Directory.SetCurrentDirectory(bin);
-            Process.Start(new ProcessStartInfo("belvofen-install-driver" + bits + ".exe", arguments) { UseShellExecute = false }).WaitForExit();
+            foreach (string inf in new[] { "R1VSSFilterInstall.inf", "R1VolumeFilterInstall.inf" })
+                Process.Start(new ProcessStartInfo("belvofen-install-driver64.exe", "-i x64\\" + inf) { UseShellExecute = false }).WaitForExit();
         }
 
-        /// <summary>Installs both drivers on x64, VSS filter first, as Reinstall does.</summary>
         public static string Healthy()
         {
             string bin = Reset();
-            Installer(bin, "64", "-i x64\\R1VSSFilterInstall.inf");
-            Installer(bin, "64", "-i x64\\R1VolumeFilterInstall.inf");
+            InstallDrivers(bin);
             return bin;
         }
 
