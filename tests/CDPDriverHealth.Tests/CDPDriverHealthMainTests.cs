@@ -10,26 +10,14 @@ namespace CDPDriverHealth.Tests
         static readonly bool[] AllPassed = { true, true, true };
         static readonly bool[] AllFailed = { false, false, false };
 
-        static CDPDriverHealthMain Open()
-        {
-            var form = new CDPDriverHealthMain();
-            form.Show();
-            return form;
-        }
-
-        static bool Reinstall(Form form)
-        {
-            return Host.Find<Button>(form, "Reinstall_btn").Enabled;
-        }
-
         [Fact]
         public void StartWithoutAgentDisablesBothActions()
         {
             Host.Reset(agentKey: -1);
-            using (var form = Open())
+            using (var form = Host.Open())
             {
                 Assert.Contains("CDP Agent Not Installed", Host.Log(form));
-                Assert.False(Reinstall(form));
+                Assert.False(Host.Reinstall(form));
                 Assert.False(Host.Menu(form, "uninstallDriversToolStripMenuItem").Enabled);
             }
         }
@@ -38,11 +26,11 @@ namespace CDPDriverHealth.Tests
         public void StartOnUnsupportedArchitectureReportsIt()
         {
             Host.Reset("IA64");
-            using (var form = Open())
+            using (var form = Host.Open())
             {
                 Assert.Contains("does not support IA64", Host.Log(form));
                 Assert.Contains("CDP Agent Not Installed", Host.Log(form));
-                Assert.False(Reinstall(form));
+                Assert.False(Host.Reinstall(form));
             }
         }
 
@@ -50,7 +38,7 @@ namespace CDPDriverHealth.Tests
         public void AboutOpensOverTheWindowWithProductAndVersion()
         {
             Host.Reset(agentKey: -1);
-            using (var form = Open())
+            using (var form = Host.Open())
             {
                 Form about = Host.Answer("OK", () => Host.Menu(form, "aboutToolStripMenuItem1").PerformClick());
                 Assert.IsType<AboutBox>(about);
@@ -66,14 +54,14 @@ namespace CDPDriverHealth.Tests
         public void HealthCheckOfInstalledDriversPassesEveryCell()
         {
             Host.Healthy();
-            using (var form = Open())
+            using (var form = Host.Open())
             {
                 var grid = Host.Find<DataGridView>(form, "dataGridView");
                 Assert.Equal("R1VolumeFilter", grid.Rows[0].Cells[0].Value);
                 Assert.Equal("R1VSSFilter", grid.Rows[1].Cells[0].Value);
                 Assert.Equal(AllPassed, Host.Passed(form, 0));
                 Assert.Equal(AllPassed, Host.Passed(form, 1));
-                Assert.False(Reinstall(form));
+                Assert.False(Host.Reinstall(form));
                 Assert.True(Host.Menu(form, "uninstallDriversToolStripMenuItem").Enabled);
             }
         }
@@ -82,7 +70,7 @@ namespace CDPDriverHealth.Tests
         public void RefreshClearsTheLogAndChecksAgain()
         {
             string bin = Host.Reset();
-            using (var form = Open())
+            using (var form = Host.Open())
             {
                 Assert.Contains("Could not locate service r1fltr", Host.Log(form));
                 Host.InstallDrivers(bin);
@@ -102,17 +90,17 @@ namespace CDPDriverHealth.Tests
             // Without the other installer, passing cells show that this one did the work.
             string bin = Host.Reset(arch, v3);
             File.Delete(Path.Combine(bin, "belvofen-install-driver" + otherBits + ".exe"));
-            using (var form = Open())
+            using (var form = Host.Open())
             {
                 Assert.Equal(AllFailed, Host.Passed(form, 0));
-                Assert.True(Reinstall(form));
+                Assert.True(Host.Reinstall(form));
                 Host.Find<Button>(form, "Reinstall_btn").PerformClick();
                 Assert.Equal(AllPassed, Host.Passed(form, 0));
                 if (v3)
                     Assert.Equal(AllPassed, Host.Passed(form, 1));
                 else
                     Assert.Null(Host.OnDisk(Host.Services + "r1vssfltr"));
-                Assert.False(Reinstall(form));
+                Assert.False(Host.Reinstall(form));
             }
         }
 
@@ -122,7 +110,7 @@ namespace CDPDriverHealth.Tests
         public void UninstallDriversRemovesThemOnlyWhenConfirmed(string answer)
         {
             string bin = Host.Healthy();
-            using (var form = Open())
+            using (var form = Host.Open())
             {
                 Form box = Host.Answer(answer, () => Host.Menu(form, "uninstallDriversToolStripMenuItem").PerformClick());
                 Assert.NotNull(box);

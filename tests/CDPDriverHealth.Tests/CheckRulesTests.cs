@@ -9,12 +9,11 @@ namespace CDPDriverHealth.Tests
     {
         static string Check(out bool[] volume, out bool[] vss, out bool reinstall)
         {
-            using (var form = new CDPDriverHealthMain())
+            using (var form = Host.Open())
             {
-                form.Show();
                 volume = Host.Passed(form, 0);
                 vss = Host.Passed(form, 1);
-                reinstall = Host.Find<Button>(form, "Reinstall_btn").Enabled;
+                reinstall = Host.Reinstall(form);
                 return Host.Log(form);
             }
         }
@@ -71,7 +70,7 @@ namespace CDPDriverHealth.Tests
             // The keys after the one that holds the agent point at a folder without it.
             Host.Reset(agentKey: agentKey);
             for (int later = agentKey + 1; later < 3; later++)
-                Host.Set(Host.AgentKeys[later], later == 2 ? "InstallDir" : "InstallLocation", "/nonexistent");
+                Host.SetAgent(later, "/nonexistent");
             string log = Check(out bool[] volume, out bool[] vss, out bool reinstall);
             Assert.DoesNotContain("CDP Agent Not Installed", log);
             Assert.DoesNotContain("Could not set the directory", log);
@@ -83,7 +82,7 @@ namespace CDPDriverHealth.Tests
         public void AgentOnlyUnderWow6432NodeIsTheWrongVersion()
         {
             Host.Reset(agentKey: 3);
-            using (var form = new CDPDriverHealthMain())
+            using (var form = Host.Open())
             {
                 Assert.Contains("Wrong version of CDP installed on this architecture.", Host.Log(form));
                 Assert.Contains("CDP Agent Not Installed", Host.Log(form));
@@ -95,13 +94,12 @@ namespace CDPDriverHealth.Tests
         {
             string bin = Host.Reset();
             File.Delete(Path.Combine(bin, "belvofen-install-driver64.exe"));
-            using (var form = new CDPDriverHealthMain())
+            using (var form = Host.Open())
             {
-                form.Show();
                 Host.Find<Button>(form, "Reinstall_btn").PerformClick();
                 Assert.Contains("File(s) do not exist", Host.Log(form));
                 Assert.Equal(new[] { false, false, false }, Host.Passed(form, 0));
-                Assert.True(Host.Find<Button>(form, "Reinstall_btn").Enabled);
+                Assert.True(Host.Reinstall(form));
             }
         }
     }

@@ -48,8 +48,14 @@ namespace CDPDriverHealth.Tests
             string bin = v3 ? Path.Combine(agent, "bin") : agent;
             Process.Start("bash", "'" + Path.Combine(Repository, "stubs", "start.sh") + "' --lay-agent '" + bin + "'").WaitForExit();
             if (agentKey >= 0)
-                Set(AgentKeys[agentKey], agentKey == 2 ? "InstallDir" : "InstallLocation", agent);
+                SetAgent(agentKey, agent);
             return bin;
+        }
+
+        /// <summary>Points AgentKeys[agentKey] at folder, under the value name that key uses.</summary>
+        public static void SetAgent(int agentKey, string folder)
+        {
+            Set(AgentKeys[agentKey], agentKey == 2 ? "InstallDir" : "InstallLocation", folder);
         }
 
         /// <summary>
@@ -81,6 +87,19 @@ namespace CDPDriverHealth.Tests
         {
             string file = Path.Combine(Root, "registry", "LocalMachine", key.ToLowerInvariant().Replace('\\', '/'), "values.xml");
             return File.Exists(file) ? File.ReadAllText(file) : null;
+        }
+
+        /// <summary>The main window created as Program creates it, and shown.</summary>
+        public static CDPDriverHealthMain Open()
+        {
+            var form = new CDPDriverHealthMain();
+            form.Show();
+            return form;
+        }
+
+        public static bool Reinstall(Form form)
+        {
+            return Find<Button>(form, "Reinstall_btn").Enabled;
         }
 
         public static T Find<T>(Form form, string name) where T : Control
