@@ -147,6 +147,7 @@ namespace CDPDriverHealth
             {
                 localMachineKey = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Control\\Session Manager\\Environment");
                 processorArch = (String)localMachineKey.GetValue("PROCESSOR_ARCHITECTURE");
+                localMachineKey.Close();
             }
             catch (Exception regOpenException)
             {
@@ -186,6 +187,7 @@ namespace CDPDriverHealth
                if (localMachineKey != null)
                {
                    installPath=(String)localMachineKey.GetValue("InstallLocation");
+                   localMachineKey.Close();
                    return true;
                }
 
@@ -193,12 +195,14 @@ namespace CDPDriverHealth
                if (localMachineKey != null)
                {
                    installPath=(String)localMachineKey.GetValue("InstallLocation");
+                   localMachineKey.Close();
                    return true;
                }
                localMachineKey = Registry.LocalMachine.OpenSubKey("Software\\BelvoFen\\Agent");
                if (localMachineKey != null)
                {
                    installPath=(String)localMachineKey.GetValue("InstallDir");
+                   localMachineKey.Close();
                    return true;
                }
                return false;
@@ -210,12 +214,14 @@ namespace CDPDriverHealth
                if (localMachineKey != null)
                {
                    installPath = (String)localMachineKey.GetValue("InstallLocation");
+                   localMachineKey.Close();
                    return true;
                }
                localMachineKey = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\BelvoFenStandardEdition");
                if (localMachineKey != null)
                {
                    installPath=(String)localMachineKey.GetValue("InstallLocation");
+                   localMachineKey.Close();
                    return true;
                }
 
@@ -223,6 +229,7 @@ namespace CDPDriverHealth
                if(localMachineKey!=null)
                {
                    installPath=(String)localMachineKey.GetValue("InstallDir");
+                   localMachineKey.Close();
                    return true;
                }
 
@@ -233,6 +240,7 @@ namespace CDPDriverHealth
                if (localMachineKey != null)
                {
                    richTextBox1.Text += "Wrong version of CDP installed on this architecture. \n"; 
+                   localMachineKey.Close();
                }
                return false;
            }
@@ -247,6 +255,7 @@ namespace CDPDriverHealth
        /// </summary>
        private bool Execute(String name, String parameter)
        {
+            int exitCode;
             try
             {
                 ProcessStartInfo startInfo = new
@@ -259,19 +268,23 @@ namespace CDPDriverHealth
                 Process p = Process.Start(startInfo);
 
                 StreamReader output = p.StandardOutput;
-                // Polls until the process exits. The result is true once it has exited, whatever
-                // its exit code, and false only when it could not be started.
+                // Reads the output to its end, so the process never waits on a full pipe, then
+                // polls until it exits. The result is true when it exited with 0, and false when
+                // it failed or could not be started.
+                output.ReadToEnd();
                 while (!p.HasExited)
                 {
                     Thread.Sleep(0);
                 }
+                exitCode = p.ExitCode;
+                p.Dispose();
             }
             catch (Exception e)
             {
                 richTextBox1.Text += "Could not run the process " + name +"\n";
                 return false;
             }
-           return true;
+           return exitCode == 0;
        }
         private bool verifyInstall_R1VolumeFilter()
         {
@@ -285,6 +298,7 @@ namespace CDPDriverHealth
                 localMachineKey = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Control\\Class\\{71A27CDD-812A-11D0-BEC7-08002BE2092F}");
 
                 Object o = localMachineKey.GetValue("UpperFilters");
+                localMachineKey.Close();
                 // UpperFilters is read as a multi-string. Any other type makes values null and is
                 // reported as not found.
                 string[] values = o as string[];
@@ -327,6 +341,7 @@ namespace CDPDriverHealth
                 localMachineKey = Registry.LocalMachine.OpenSubKey("System\\CurrentControlSet\\Control\\Class\\{533c5b84-ec70-11d2-9505-00c04f79deaf}");
 
                 Object o = localMachineKey.GetValue("UpperFilters");
+                localMachineKey.Close();
                 string[] values = o as string[];
                 bool bVssValidated = false;
                 bool bVolumeValidated = false;
@@ -392,6 +407,7 @@ namespace CDPDriverHealth
                 // disabled. A missing key, a missing value or a value of another type throws and
                 // is reported as a service that cannot be located.
                 int service_status = (int)localKey.GetValue("Start");
+                localKey.Close();
 
                 if (service_status == 0)//boot 
                 {
@@ -439,6 +455,7 @@ namespace CDPDriverHealth
                 cdp3_x = true;
             }
 
+            bool bDirectorySet = true;
             try
             {
                 // The installer executables and .inf paths used by Execute, uninstallDrivers and
@@ -453,9 +470,12 @@ namespace CDPDriverHealth
                 richTextBox1.Text += "Could not set the directory \n";
                 Reinstall_btn.Enabled = false;
                 uninstallDriversToolStripMenuItem.Enabled = false;
+                bDirectorySet = false;
             }
             initilizeDataGrid();
             installCheck();
+            // installCheck offers Reinstall when a check fails, but Reinstall needs that directory.
+            if (!bDirectorySet) { Reinstall_btn.Enabled = false; }
 
         }
 
@@ -713,8 +733,8 @@ namespace CDPDriverHealth
                          System.IO.File.Exists("x86\\R1VolumeFilterInstall.inf"))
                         {
                             // The VSS filter is installed before the volume filter. Each result
-                            // only says the installer ran to exit, so the registry and service are
-                            // verified again below.
+                            // only says the installer exited with 0, so the registry and service
+                            // are verified again below.
                             bVssInstalled = Execute("belvofen-install-driver32.exe", "-i x86\\R1VSSFilterInstall.inf");
                             bVolumeInstalled = Execute("belvofen-install-driver32.exe", "-i x86\\R1VolumeFilterInstall.inf");
                         }
@@ -723,7 +743,7 @@ namespace CDPDriverHealth
                             richTextBox1.Text += "File(s) do not exist \n";
                         }
 
-                        if (System.IO.File.Exists("C:\\WINDOWS\\system32\\drivers\\r1vssfltr.sys"))
+                        if (System.IO.File.Exists(System.Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\drivers\\r1vssfltr.sys"))
                         {
                             richTextBox1.Text += "r1vssfltr.sys found on the correct location \n";
                             updateGridValue("PASSED", 1, 3);
@@ -734,7 +754,7 @@ namespace CDPDriverHealth
                             richTextBox1.Text += "r1vssfltr.sys could be found on the correct location \n";
                         }
 
-                        if (System.IO.File.Exists("C:\\WINDOWS\\system32\\drivers\\r1fltr.sys"))
+                        if (System.IO.File.Exists(System.Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\drivers\\r1fltr.sys"))
                         {
                             richTextBox1.Text += "r1fltr.sys found on the correct location \n";
                             updateGridValue("PASSED", 0, 3);
@@ -760,7 +780,7 @@ namespace CDPDriverHealth
                         }
                         
 
-                        if (System.IO.File.Exists("C:\\WINDOWS\\system32\\drivers\\r1fltr.sys"))
+                        if (System.IO.File.Exists(System.Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\drivers\\r1fltr.sys"))
                         {
                             richTextBox1.Text += "r1fltr.sys found on the correct location \n";
                             updateGridValue("PASSED", 0, 3);
@@ -798,7 +818,7 @@ namespace CDPDriverHealth
                             richTextBox1.Text += "File(s) do not exist \n";
                         }
 
-                        if (System.IO.File.Exists("C:\\WINDOWS\\system32\\drivers\\r1vssfltr.sys"))
+                        if (System.IO.File.Exists(System.Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\drivers\\r1vssfltr.sys"))
                         {
                             richTextBox1.Text += "r1vssfltr.sys found on the correct location \n";
                             updateGridValue("PASSED", 1, 3);
@@ -809,7 +829,7 @@ namespace CDPDriverHealth
                             richTextBox1.Text += "r1vssfltr.sys could be found on the correct location \n";
                         }
 
-                        if (System.IO.File.Exists("C:\\WINDOWS\\system32\\drivers\\r1fltr.sys"))
+                        if (System.IO.File.Exists(System.Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\drivers\\r1fltr.sys"))
                         {
                             richTextBox1.Text += "r1fltr.sys found on the correct location \n";
                             updateGridValue("PASSED", 0, 3);
@@ -833,7 +853,7 @@ namespace CDPDriverHealth
                             richTextBox1.Text += "File(s) do not exist \n";
                         }
 
-                        if (System.IO.File.Exists("C:\\WINDOWS\\system32\\drivers\\r1fltr.sys"))
+                        if (System.IO.File.Exists(System.Environment.GetEnvironmentVariable("SystemRoot") + "\\system32\\drivers\\r1fltr.sys"))
                         {
                             richTextBox1.Text += "r1fltr.sys found on the correct location \n";
                             updateGridValue("PASSED", 0, 3);
@@ -856,8 +876,8 @@ namespace CDPDriverHealth
                 
             }
 
-            // Registry and service checks run only for a driver whose installer ran. For the
-            // others those cells stay at the failure icon.
+            // Registry and service checks run only for a driver whose installer exited with 0. For
+            // the others those cells stay at the failure icon.
             if (bVssInstalled && cdp3_x)
             {
                 if (verifyInstall_R1VssFilter() == true)

@@ -46,6 +46,7 @@ namespace CDPDriverHealth
 				// previous value.
 				RegistryKey _registry = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Session Manager\Environment");
 				_check = (string) _registry.GetValue("PROCESSOR_ARCHITECTURE");
+				_registry.Close();
 			}
 			catch(Exception e) {
 				richTextBox1.Text=richTextBox1.Text + "Could not open the registry key " +"\n";
@@ -80,12 +81,14 @@ namespace CDPDriverHealth
 				if(_registry!=null)
 				{
 					installPath = (string)_registry.GetValue("InstallLocation");
+					_registry.Close();
 					return true;
 				}
 				_registry = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Uninstall\BelvoFenStandardEdition");
 				if(_registry!=null)
 				{
 					installPath = (string)_registry.GetValue("InstallLocation");
+					_registry.Close();
 					return true;
 				}
 				else return false;
@@ -95,18 +98,21 @@ namespace CDPDriverHealth
 				if(_registry != null)
 				{
 					installPath = (string)_registry.GetValue("InstallLocation");
+					_registry.Close();
 					return true;
 				}
 				_registry = Registry.LocalMachine.OpenSubKey(@"Software\Microsoft\Windows\CurrentVersion\Uninstall\BelvoFenStandardEdition");
 				if(_registry!=null)
 				{
 					installPath = (string)_registry.GetValue("InstallLocation");
+					_registry.Close();
 					return true;
 				}
 				_registry = Registry.LocalMachine.OpenSubKey(@"Software\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\BelvoFenWindowsAgent");
 				if(_registry!=null)
 					{
 						richTextBox1.Text = richTextBox1.Text + "Wrong version of CDP installed on this architecture. " +"\n";
+						_registry.Close();
 					}
 				return false;
 			}
@@ -116,27 +122,31 @@ namespace CDPDriverHealth
 			}
 		}
 		/// <summary>
-		/// Blocks the UI thread until the child exits, polling HasExited with Sleep(0). A true
-		/// result means the process started and exited. Its exit code is not examined, so a failed
-		/// install still returns true.
+		/// Blocks the UI thread until the child exits, reading its output to the end and then
+		/// polling HasExited with Sleep(0). A true result means the process started and exited
+		/// with 0, so a failed install returns false.
 		/// </summary>
 		private bool Execute(string name,string parameter)
 		{
+			int exitCode;
 			try{
 	            ProcessStartInfo info = new ProcessStartInfo(name,parameter);
 				info.RedirectStandardOutput = true;
 				info.WindowStyle = ProcessWindowStyle.Hidden;
 	            info.UseShellExecute = false;
 	            Process p = Process.Start(info);
+				p.StandardOutput.ReadToEnd();
 				while (!p.HasExited) {
 					System.Threading.Thread.Sleep(0);
 				}
+				exitCode = p.ExitCode;
+				p.Dispose();
 			}
 			catch (Exception e) {
 				richTextBox1.Text = richTextBox1.Text + "Could not run the process "+name + "\n";
 				return false;
 			}
-			return true;
+			return exitCode == 0;
 		}
 		
 		private bool verifyInstall_R1VolumeFilter(){
@@ -146,6 +156,7 @@ namespace CDPDriverHealth
 				// key cannot be opened, the exception is caught below.
 				RegistryKey _registry = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Class\{533c5b84-ec70-11d2-9505-00c04f79deaf}");
 				object value = _registry.GetValue("UpperFilters");
+				_registry.Close();
 				string[] check = value as string[];
 				if(check != null)
 				foreach(string item in check)
@@ -179,6 +190,7 @@ namespace CDPDriverHealth
 			try {
 				RegistryKey _registry = Registry.LocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Class\{533c5b84-ec70-11d2-9505-00c04f79deaf}");
 				object value = _registry.GetValue("UpperFilters");
+				_registry.Close();
 				string[] check= value as string[];
 				bool _r1vssVerified = false;
 				bool _r1Verified = false;
@@ -220,6 +232,7 @@ namespace CDPDriverHealth
 				// reboot. A missing key or value throws here and is reported as "Could not locate
 				// service".
 				int status = (Int32)_registry.GetValue("Start");
+				_registry.Close();
 				if(status == 0)
 					richTextBox1.Text=richTextBox1.Text + srcvname + " Service Located" + "\n";
 				else if(status == 4) {
@@ -260,6 +273,7 @@ namespace CDPDriverHealth
 			// and VSS). Without it, only the volume filter is checked and installed.
 			if(Directory.Exists(installPath+"\\bin"))
 				cdp3_x = true;
+			bool _directorySet = true;
 			try
 			{
 				// The installer executable and the .inf paths passed to Execute and File.Exists
@@ -275,9 +289,13 @@ namespace CDPDriverHealth
 				richTextBox1.Text=richTextBox1.Text + "Could not set the directory \n";
 				Reinstall_btn.Enabled=false;
 				uninstallDriversToolStripMenuItem.Enabled = false;
+				_directorySet = false;
 			}
 			initilizeDataGrid();
 			installCheck();
+			// installCheck offers Reinstall when a check fails, but Reinstall needs that directory.
+			if(!_directorySet)
+				Reinstall_btn.Enabled=false;
 		}
 		public Manual_Driver_Install()
 		{
@@ -288,6 +306,7 @@ namespace CDPDriverHealth
 		private void initilizeDataGrid(){
 			if(this.Controls.Contains(dataGridView))
 				this.Controls.Remove(dataGridView);
+			dataGridView.Dispose();
 			//Data grid
 			this.dataGridView = new DataGridView();
 			var dataGridViewTextBoxColumn1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -532,7 +551,7 @@ namespace CDPDriverHealth
 					else
 						richTextBox1.Text=richTextBox1.Text + "File(s) do not exist "+ "\n";
 					
-					if(File.Exists( @"C:\WINDOWS\system32\drivers\r1vssfltr.sys"))
+					if(File.Exists( Environment.GetEnvironmentVariable("SystemRoot")+ @"\system32\drivers\r1vssfltr.sys"))
 						{
 							richTextBox1.Text = richTextBox1.Text + "r1vssfltr.sys found on the correct location " + "\n";
 							updateGridValue("PASSED",1,3);
@@ -542,7 +561,7 @@ namespace CDPDriverHealth
 						_result = false;
 						richTextBox1.Text = richTextBox1.Text + "r1vssfltr.sys could be found on the correct location " + "\n";
 					}
-					if(File.Exists( @"C:\WINDOWS\system32\drivers\r1fltr.sys"))
+					if(File.Exists( Environment.GetEnvironmentVariable("SystemRoot")+ @"\system32\drivers\r1fltr.sys"))
 						{
 							richTextBox1.Text = richTextBox1.Text + "r1fltr.sys found on the correct location " + "\n";
 							updateGridValue("PASSED",0,3);
@@ -563,7 +582,7 @@ namespace CDPDriverHealth
 					else
 						richTextBox1.Text=richTextBox1.Text + "File(s) do not exist "+ "\n";
 					
-					if(File.Exists( @"C:\WINDOWS\system32\drivers\r1fltr.sys"))
+					if(File.Exists( Environment.GetEnvironmentVariable("SystemRoot")+ @"\system32\drivers\r1fltr.sys"))
 						{
 							richTextBox1.Text = richTextBox1.Text + "r1fltr.sys found on the correct location " + "\n";
 							updateGridValue("PASSED",0,3);
@@ -595,7 +614,7 @@ namespace CDPDriverHealth
 					else
 						richTextBox1.Text=richTextBox1.Text + "File(s) do not exist "+ "\n";
 					
-					if(File.Exists( @"C:\WINDOWS\system32\drivers\r1vssfltr.sys"))
+					if(File.Exists( Environment.GetEnvironmentVariable("SystemRoot")+ @"\system32\drivers\r1vssfltr.sys"))
 						{
 							richTextBox1.Text = richTextBox1.Text + "r1vssfltr.sys found on the correct location " + "\n";
 							
@@ -606,7 +625,7 @@ namespace CDPDriverHealth
 						_result =false;
 						richTextBox1.Text = richTextBox1.Text + "r1vssfltr.sys could be found on the correct location " + "\n";
 					}
-					if(File.Exists( @"C:\WINDOWS\system32\drivers\r1fltr.sys"))
+					if(File.Exists( Environment.GetEnvironmentVariable("SystemRoot")+ @"\system32\drivers\r1fltr.sys"))
 						{
 							richTextBox1.Text = richTextBox1.Text + "r1fltr.sys found on the correct location " + "\n";
 								updateGridValue("PASSED",0,3);
@@ -627,7 +646,7 @@ namespace CDPDriverHealth
 					else
 						richTextBox1.Text=richTextBox1.Text + "File(s) do not exist "+ "\n";
 					
-					if(File.Exists( @"C:\WINDOWS\system32\drivers\r1fltr.sys"))
+					if(File.Exists( Environment.GetEnvironmentVariable("SystemRoot")+ @"\system32\drivers\r1fltr.sys"))
 						{
 							richTextBox1.Text = richTextBox1.Text + "r1fltr.sys found on the correct location " + "\n";
 								updateGridValue("PASSED",0,3);

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -83,13 +84,22 @@ namespace CDPDriverHealth.Tests
         }
 
         [Theory]
-        [InlineData("AMD64", true, "32")]
-        [InlineData("x86", false, "64")]
-        public void ReinstallInstallsTheLayoutsDriversWithTheArchitecturesInstaller(string arch, bool v3, string otherBits)
+        [InlineData("AMD64", true, "32", false)]
+        [InlineData("x86", false, "64", false)]
+        [InlineData("AMD64", true, "32", true)]
+        public void ReinstallInstallsTheLayoutsDriversWithTheArchitecturesInstaller(string arch, bool v3, string otherBits, bool verbose)
         {
             // Without the other installer, passing cells show that this one did the work.
             string bin = Host.Reset(arch, v3);
             File.Delete(Path.Combine(bin, "belvofen-install-driver" + otherBits + ".exe"));
+            if (verbose)
+            {
+                // The installer first writes more than a pipe holds; unread, it gives up after 5 s.
+                string installer = Path.Combine(bin, "belvofen-install-driver64.exe");
+                File.Move(installer, installer + ".real");
+                File.WriteAllText(installer, "#!/bin/sh\ntimeout 5 head -c 1000000 /dev/zero || exit 1\nexec mono \"$0.real\" \"$@\"\n");
+                Process.Start("chmod", "+x '" + installer + "'").WaitForExit();
+            }
             using (var form = Host.Open())
             {
                 Assert.Equal(AllFailed, Host.Passed(form, 0));
