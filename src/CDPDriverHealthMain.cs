@@ -267,11 +267,10 @@ namespace CDPDriverHealth
                 startInfo.UseShellExecute = false;
                 Process p = Process.Start(startInfo);
 
-                StreamReader output = p.StandardOutput;
                 // Reads the output to its end, so the process never waits on a full pipe, then
                 // polls until it exits. The result is true when it exited with 0, and false when
                 // it failed or could not be started.
-                output.ReadToEnd();
+                p.StandardOutput.ReadToEnd();
                 while (!p.HasExited)
                 {
                     Thread.Sleep(0);

@@ -23,7 +23,7 @@ namespace CDPDriverHealth
 			// Status is compared by its enum name. Running leads to Stop, Stopped leads to Start,
 			// and any other state leads to Stop. The method returns true whatever happens;
 			// exceptions from Start or Stop reach the caller.
-			String _serviceStatus = ((string) _service.Status.ToString());
+			String _serviceStatus = _service.Status.ToString();
 			if(_serviceStatus == "Running")
 				_service.Stop();
 			else
