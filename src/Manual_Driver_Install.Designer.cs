@@ -10,7 +10,7 @@ namespace CDPDriverHealth
 		private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem2;
+		private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem2;
 		private System.Windows.Forms.MenuStrip menuStrip;
 		private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem1;
 		private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem1;
@@ -36,7 +36,7 @@ namespace CDPDriverHealth
 			this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.exitToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+			this.aboutToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuStrip = new System.Windows.Forms.MenuStrip();
 			this.fileToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
 			this.exitToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
@@ -104,11 +104,11 @@ namespace CDPDriverHealth
 			this.aboutToolStripMenuItem.Text = "About";
 			this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
 			// 
-			// exitToolStripMenuItem2
+			// aboutToolStripMenuItem2
 			// 
-			this.exitToolStripMenuItem2.Name = "exitToolStripMenuItem2";
-			this.exitToolStripMenuItem2.Size = new System.Drawing.Size(152, 22);
-			this.exitToolStripMenuItem2.Text = "About";
+			this.aboutToolStripMenuItem2.Name = "aboutToolStripMenuItem2";
+			this.aboutToolStripMenuItem2.Size = new System.Drawing.Size(152, 22);
+			this.aboutToolStripMenuItem2.Text = "About";
 			// 
 			// menuStrip
 			// 

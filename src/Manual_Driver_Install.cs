@@ -310,16 +310,16 @@ namespace CDPDriverHealth
 			//Data grid
 			this.dataGridView = new DataGridView();
 			var dataGridViewTextBoxColumn1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-			var dataGridViewTextBoxColumn2 = new System.Windows.Forms.DataGridViewImageColumn();
-			var dataGridViewTextBoxColumn3 = new System.Windows.Forms.DataGridViewImageColumn();
-			var dataGridViewTextBoxColumn4 = new System.Windows.Forms.DataGridViewImageColumn();
+			var dataGridViewImageColumn2 = new System.Windows.Forms.DataGridViewImageColumn();
+			var dataGridViewImageColumn3 = new System.Windows.Forms.DataGridViewImageColumn();
+			var dataGridViewImageColumn4 = new System.Windows.Forms.DataGridViewImageColumn();
 
 			dataGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
 			this.dataGridView.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
 				dataGridViewTextBoxColumn1,
-				dataGridViewTextBoxColumn2,
-				dataGridViewTextBoxColumn3,
-				dataGridViewTextBoxColumn4	
+				dataGridViewImageColumn2,
+				dataGridViewImageColumn3,
+				dataGridViewImageColumn4	
 			});
 			this.dataGridView.Location = new System.Drawing.Point(12, 25);
 			this.dataGridView.Name = "dataGridView";
@@ -342,28 +342,28 @@ namespace CDPDriverHealth
 			// 
 			// Column2
 			// 
-			dataGridViewTextBoxColumn2.HeaderText = "Upper Filter";
-			dataGridViewTextBoxColumn2.Name = "Upper Filter";
-			dataGridViewTextBoxColumn2.ReadOnly = true;
-			dataGridViewTextBoxColumn2.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-			dataGridViewTextBoxColumn2.Width = 80;
+			dataGridViewImageColumn2.HeaderText = "Upper Filter";
+			dataGridViewImageColumn2.Name = "Upper Filter";
+			dataGridViewImageColumn2.ReadOnly = true;
+			dataGridViewImageColumn2.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+			dataGridViewImageColumn2.Width = 80;
 
 			// 
 			// Column3
 			// 
-			dataGridViewTextBoxColumn3.HeaderText = "Service";
-			dataGridViewTextBoxColumn3.Name = "Service";
-			dataGridViewTextBoxColumn3.ReadOnly = true;
-			dataGridViewTextBoxColumn3.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-			dataGridViewTextBoxColumn3.Width = 80;
+			dataGridViewImageColumn3.HeaderText = "Service";
+			dataGridViewImageColumn3.Name = "Service";
+			dataGridViewImageColumn3.ReadOnly = true;
+			dataGridViewImageColumn3.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+			dataGridViewImageColumn3.Width = 80;
 			// 
 			// Column4
 			// 
-			dataGridViewTextBoxColumn4.HeaderText = "File";
-			dataGridViewTextBoxColumn4.Name = "File";
-			dataGridViewTextBoxColumn4.ReadOnly = true;
-			dataGridViewTextBoxColumn4.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-			dataGridViewTextBoxColumn4.Width = 80;
+			dataGridViewImageColumn4.HeaderText = "File";
+			dataGridViewImageColumn4.Name = "File";
+			dataGridViewImageColumn4.ReadOnly = true;
+			dataGridViewImageColumn4.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+			dataGridViewImageColumn4.Width = 80;
 
 
 			// Row indices rely on the new-row placeholder that DataGridView adds by default. In
