@@ -408,11 +408,11 @@ namespace CDPDriverHealth
                 int service_status = (int)localKey.GetValue("Start");
                 localKey.Close();
 
-                if (service_status == 0)//boot 
+                if (service_status == (int)ServiceStartMode.Boot)
                 {
                     richTextBox1.Text += srcvname + " Service Located\n";
                 }
-                else if (service_status == 4)
+                else if (service_status == (int)ServiceStartMode.Disabled)
                 {
                     richTextBox1.Text += srcvname + " Service found but is marked as disabled, System is in inconsistent state. Reboot required\n";
                     return false;

@@ -233,9 +233,9 @@ namespace CDPDriverHealth
 				// service".
 				int status = (Int32)_registry.GetValue("Start");
 				_registry.Close();
-				if(status == 0)
+				if(status == (int)ServiceStartMode.Boot)
 					richTextBox1.Text=richTextBox1.Text + srcvname + " Service Located" + "\n";
-				else if(status == 4) {
+				else if(status == (int)ServiceStartMode.Disabled) {
 					richTextBox1.Text=richTextBox1.Text + srcvname + " Service found but is marked as disabled, System is in inconsistent state" + "\n";
 					MessageBox.Show("Reboot required before installation");
 					return false;
